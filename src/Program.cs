@@ -14,15 +14,13 @@ namespace DolOneClic
         public static void Main(string[] args)
         {
             string DolPath = Environment.GetCommandLineArgs()[0];
-            // Throws if the path has no backslash, before the try, so the folder message cannot
-            // print.
-            string trimedDolPath = DolPath.Substring(0 , DolPath.LastIndexOf('\\')); // Trim off the path to the executible.
+            string trimedDolPath = System.IO.Path.GetDirectoryName(DolPath); // Trim off the path to the executible.
             try
             {
                 System.Diagnostics.ProcessStartInfo PSInfo = new System.Diagnostics.ProcessStartInfo();
                 PSInfo.CreateNoWindow = true;
                 PSInfo.FileName = ".\\mysql\\bin\\mysqld.exe";
-                PSInfo.Arguments = "--defaults-file=.\\mysql\\dol.ini";
+                PSInfo.Arguments = "--defaults-file=./mysql/dol.ini";
                 // The relative file names and defaults-file path resolve against this folder.
                 PSInfo.WorkingDirectory = trimedDolPath;
 
