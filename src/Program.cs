@@ -14,7 +14,7 @@ namespace DolOneClic
         public static void Main(string[] args)
         {
             string DolPath = Environment.GetCommandLineArgs()[0];
-            string trimedDolPath = System.IO.Path.GetDirectoryName(DolPath); // Trim off the path to the executible.
+            string trimedDolPath = System.IO.Path.GetDirectoryName(System.IO.Path.GetFullPath(DolPath)); // Trim off the path to the executible.
             try
             {
                 System.Diagnostics.ProcessStartInfo PSInfo = new System.Diagnostics.ProcessStartInfo();
@@ -36,6 +36,7 @@ namespace DolOneClic
                 // exit.
                 Console.WriteLine(trimedDolPath);
                 System.Threading.Thread.Sleep(3000);
+                Environment.ExitCode = 1;
             }
         }
     }
